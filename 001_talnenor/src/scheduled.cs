@@ -19,7 +19,7 @@ namespace talnenor
             try
             {
                 galnotra.GalnoTraServices rss = new talnenor.galnotra.GalnoTraServices();
-                rss.Url = "http://203.0.113.10/services/rs/RSService.php";
+                rss.Url = RSSettings.Current.ServiceUrl;
 
                 if (rss.GetServiceStatus().ToLower() != "ok")
                 {
@@ -93,7 +93,7 @@ namespace talnenor
             string reportxml = ins.SerializeToXML();
 
             galnotra.GalnoTraServices rss = new talnenor.galnotra.GalnoTraServices();
-            rss.Url = "http://203.0.113.10/services/rs/RSService.php";
+            rss.Url = RSSettings.Current.ServiceUrl;
 
             string cc = rss.GetRecommended(reportxml, "internal", "YOUR_PASSWORD");
 
