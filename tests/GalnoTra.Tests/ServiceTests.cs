@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+using talnenor;
+using Xunit;
+
+namespace GalnoTra.Tests
+{
+    public class ServiceTests
+    {
+        public ServiceTests()
+        {
+            TestEnv.ResetSettings();
+            TestEnv.ClearRegistry();
+        }
+
+        [Fact]
+        public void AutoScanDownloadsOnlyTheOutdatedProgram()
+        {
+            TestEnv.AddKey(TestEnv.Uninstall + "Player", "DisplayName", "Sample Player", "DisplayVersion", "3.0");
+            TestEnv.AddKey(TestEnv.Uninstall + "Editor", "DisplayName", "Sample Editor", "DisplayVersion", "1.5");
+            TestEnv.AddKey(TestEnv.DriverClass + @"{4d36e972-e325-11ce-bfc1-08002be10318}\0000", "DriverDesc", "Sample NIC", "DriverVersion", "2.10");
+            string url;
+            using (HttpListener service = TestEnv.StartService(out url, new[] {
+                "software|Sample Player|3.2|player32|player.exe|7",
+                "software|Sample Editor|1.5|editor15|editor.exe|8",
+                "hardware|Sample NIC|2.9|nic29|nic.zip|9",
+                "hardware|Sample Player|4.0|wrongengine|player4.exe|10" }, "player.exe", "new player"))
+            {
+                RSSettings.Current.ServiceUrl = url + "services/rs/RSService.php";
+                TestEnv.Call(typeof(scheduled), "DoAutoScan");
+
+                string player = Path.Combine(RSSettings.Current.DownloadsDirectory, "player32.exe");
+                Assert.True(TestEnv.WaitFor(() => File.Exists(player)));
+                Assert.Equal("new player", File.ReadAllText(player));
+            }
+            List<string> ids = new List<string>();
+            foreach (var info in RSInfoFiles.GetItems())
+                ids.Add(info.DocumentElement.GetAttribute("id") + " " + info.DocumentElement.GetAttribute("type"));
+            Assert.Equal(new[] { "player32 software" }, ids.ToArray());
+        }
+
+        [Fact]
+        public void StartPassesTheConnectivityCheckOnlyWhileTheServiceAnswers()
+        {
+            string url;
+            HttpListener service = TestEnv.StartService(out url, new string[0]);
+            RSSettings.Current.ServiceUrl = url + "services/rs/RSService.php";
+            Assert.True(scheduled.CheckConnectivity());
+            service.Close();
+
+            TestEnv.OnOwnThread(delegate
+            {
+                List<string> shown = TestEnv.AnswerMessageBoxes(DialogResult.OK);
+                Assert.False(scheduled.CheckConnectivity());
+                Assert.Single(shown);
+                Assert.StartsWith("Can't connect to server: GalnoTra cannot connect to the internet.", shown[0]);
+            });
+        }
+    }
+}
