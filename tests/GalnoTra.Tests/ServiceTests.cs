@@ -51,7 +51,7 @@ namespace GalnoTra.Tests
             Assert.True(scheduled.CheckConnectivity());
             service.Close();
 
-            TestEnv.OnOwnThread(delegate
+            TestEnv.OnUiThread(delegate
             {
                 List<string> shown = TestEnv.AnswerMessageBoxes(DialogResult.OK);
                 Assert.False(scheduled.CheckConnectivity());

@@ -140,13 +140,15 @@ namespace GalnoTra.Tests
         /// window code's asynchronous completions to the first thread that made a window, so every
         /// test's windows live on that thread.
         /// </summary>
-        public static void OnUiThread(Action body)
+        public static void OnUiThread(Action body, bool closeWindows = true)
         {
             Exception failure = null;
             Ui.Invoke((MethodInvoker)delegate
             {
                 try { body(); }
                 catch (Exception e) { failure = e; }
+                if (!closeWindows)
+                    return;
                 List<Form> open = new List<Form>();
                 foreach (Form form in Application.OpenForms)
                     open.Add(form);
@@ -158,21 +160,15 @@ namespace GalnoTra.Tests
         }
 
         /// <summary>
-        /// Runs body on a new thread, as the program's own Main thread, and rethrows what it threw.
+        /// Starts body on the windows' thread and returns at once; done is set when it ends.
         /// </summary>
-        public static void OnOwnThread(Action body)
+        public static void StartOnUiThread(Action body, ManualResetEvent done)
         {
-            Exception failure = null;
-            Thread thread = new Thread(delegate()
+            Ui.BeginInvoke((MethodInvoker)delegate
             {
                 try { body(); }
-                catch (Exception e) { failure = e; }
+                finally { done.Set(); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception("thread failed", failure);
         }
 
         /// <summary>
