@@ -15,8 +15,14 @@ namespace talnenor
 
         private void Loading_Shown(object sender, EventArgs e)
         {
+            // Checked once the dialog's message loop runs, so that Application.Exit can end it.
+            BeginInvoke((MethodInvoker)Check);
+        }
+
+        private void Check()
+        {
             Cursor.Current = Cursors.WaitCursor;
-            Refresh();
+            Application.DoEvents();
             // CheckConnectivity tells the user itself and calls Application.Exit when it fails.
             if (scheduled.CheckConnectivity())
             {
@@ -24,7 +30,7 @@ namespace talnenor
                 scheduled.StartAutoscanThread();
                 DialogResult = DialogResult.OK;
             }
-            else
+            else if (!IsDisposed)
                 DialogResult = DialogResult.Cancel;
         }
     }

@@ -51,12 +51,15 @@ namespace GalnoTra.Tests
             Assert.True(scheduled.CheckConnectivity());
             service.Close();
 
+            // The program's start, with the service gone: it tells the user and ends.
+            Program.LastForm = null;
             TestEnv.OnUiThread(delegate
             {
                 List<string> shown = TestEnv.AnswerMessageBoxes(DialogResult.OK);
-                Assert.False(scheduled.CheckConnectivity());
+                TestEnv.Call(typeof(Program), "Main");
                 Assert.Single(shown);
                 Assert.StartsWith("Can't connect to server: GalnoTra cannot connect to the internet.", shown[0]);
+                Assert.Null(Program.LastForm);
             });
         }
     }
