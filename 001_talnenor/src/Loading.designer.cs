@@ -13,7 +13,6 @@ namespace talnenor
             // 
             // lblTitle
             // 
-            this.lblTitle.BackColor = System.Drawing.Color.Transparent;
             this.lblTitle.Font = new System.Drawing.Font("Arial", 20F, System.Drawing.FontStyle.Bold);
             this.lblTitle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(80)))), ((int)(((byte)(78)))));
             this.lblTitle.Location = new System.Drawing.Point(12, 40);
@@ -24,7 +23,6 @@ namespace talnenor
             // 
             // lblStatus
             // 
-            this.lblStatus.BackColor = System.Drawing.Color.Transparent;
             this.lblStatus.Location = new System.Drawing.Point(12, 100);
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Size = new System.Drawing.Size(376, 20);
