@@ -23,19 +23,6 @@ namespace GalnoTra.Tests
             get { return RSSettings.Current.DownloadsDirectory; }
         }
 
-        /// <summary>
-        /// My Downloads in a window of its own, and the status shown for each name.
-        /// </summary>
-        private static ScrMyDownloads Open(out ListView list)
-        {
-            Form form = new Form();
-            ScrMyDownloads screen = new ScrMyDownloads();
-            form.Controls.Add(screen);
-            form.Show();
-            list = (ListView)TestEnv.Get(screen, "lstResults");
-            return screen;
-        }
-
         private static string Status(ListView list, string name)
         {
             foreach (ListViewItem item in list.Items)
@@ -65,7 +52,7 @@ namespace GalnoTra.Tests
                     Downloader player = Downloader.AddDownloader("player32", url + "setup.exe", "Sample Player", "software", 7, false);
                     player.CreateRSInfoFile();
                     Downloader.AddDownloader("gone", url + "missing.zip", "Sample Gone", "hardware", 8);
-                    screen = Open(out list);
+                    screen = TestEnv.OpenMyDownloads(out list);
                     Assert.True(TestEnv.WaitFor(() => Status(list, "Sample Player") == "Downloading (0%)"));
                     Assert.True(TestEnv.WaitFor(() => Status(list, "Sample Gone") == "Download Failed"));
 
@@ -115,7 +102,7 @@ namespace GalnoTra.Tests
                         File.WriteAllText(Path.Combine(Dir, id + ".zip"), "old");
                     }
                     ListView list;
-                    ScrMyDownloads screen = Open(out list);
+                    ScrMyDownloads screen = TestEnv.OpenMyDownloads(out list);
                     ContextMenuStrip menu = (ContextMenuStrip)TestEnv.Get(screen, "MenuItem");
 
                     menu.Tag = Element(list, "Item a");
@@ -141,7 +128,7 @@ namespace GalnoTra.Tests
                     File.WriteAllText(Path.Combine(Dir, file), "x");
                 Downloader.AddDownloader("q", "http://127.0.0.1/q.zip", "Item q", "software", 1, false);
                 ListView list;
-                ScrMyDownloads screen = Open(out list);
+                ScrMyDownloads screen = TestEnv.OpenMyDownloads(out list);
 
                 List<string> asked = TestEnv.AnswerMessageBoxes(DialogResult.Cancel, DialogResult.OK);
                 TestEnv.Call(screen, "btnCancelAll_Click", null, EventArgs.Empty);
@@ -171,7 +158,7 @@ namespace GalnoTra.Tests
             RSSettings.Current.ServiceUrl = "http://127.0.0.1:1/svc";
             RSSettings.Save();
 
-            typeof(RSSettings).GetField("m_Current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            TestEnv.ReloadSettings();
             Assert.Equal(AutoScanBehaviors.scheduleddownload, RSSettings.Current.AutoscanBehavior);
             Assert.Equal(7, RSSettings.Current.AutoscanTime.Hour);
             Assert.Equal(45, RSSettings.Current.AutoscanTime.Minute);

@@ -57,11 +57,32 @@ namespace GalnoTra.Tests
             string file = Path.Combine(Root, "config", "GalnoTra", "settings.xml");
             if (File.Exists(file))
                 File.Delete(file);
-            typeof(RSSettings).GetField("m_Current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ReloadSettings();
             RSSettings.Current.DownloadsDirectory = NewDir("downloads");
             RSSettings.Current.ShouldDisplayMessages = false;
             Downloader.ActiveDownloaders.Clear();
             Downloader.Errors.Clear();
+        }
+
+        /// <summary>
+        /// Makes RSSettings.Current load again from the settings file, as a new start does.
+        /// </summary>
+        public static void ReloadSettings()
+        {
+            typeof(RSSettings).GetField("m_Current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>
+        /// My Downloads in a window of its own, and its list.
+        /// </summary>
+        public static ScrMyDownloads OpenMyDownloads(out ListView list)
+        {
+            Form form = new Form();
+            ScrMyDownloads screen = new ScrMyDownloads();
+            form.Controls.Add(screen);
+            form.Show();
+            list = (ListView)Get(screen, "lstResults");
+            return screen;
         }
 
         public static string NewDir(string name)

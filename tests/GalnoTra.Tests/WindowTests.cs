@@ -81,11 +81,8 @@ namespace GalnoTra.Tests
             TestEnv.OnUiThread(delegate
             {
                 new Downloader("player32", "http://127.0.0.1/setup.exe", "Sample Player", "software", 7).CreateRSInfoFile();
-                Form form = new Form();
-                ScrMyDownloads screen = new ScrMyDownloads();
-                form.Controls.Add(screen);
-                form.Show();
-                ListView list = (ListView)TestEnv.Get(screen, "lstResults");
+                ListView list;
+                ScrMyDownloads screen = TestEnv.OpenMyDownloads(out list);
                 ((ContextMenuStrip)TestEnv.Get(screen, "MenuItem")).Tag = list.Items[0].Tag;
                 TestEnv.Call(screen, "detailsToolStripMenuItem_Click", null, EventArgs.Empty);
 
