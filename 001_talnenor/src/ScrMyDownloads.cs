@@ -64,6 +64,7 @@ namespace talnenor
             }
             else if (e.Button == MouseButtons.Right && ht.SubItem.Name == "name")
             {
+                MenuItem.Tag = ht.Item.Tag;
                 showmenu(e.Location, ht);
             }
             else if (ht.SubItem.Text.ToLower() == "ready for install")

@@ -209,6 +209,7 @@ namespace talnenor
             this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.pictureBox1.TabIndex = 9;
             this.pictureBox1.TabStop = false;
+            this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
             // 
             // lstResults
             // 
@@ -234,6 +235,7 @@ namespace talnenor
             this.lstResults.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lstResults_MouseMove);
             this.lstResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lstResults_MouseDown);
             this.lstResults.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.lstResults_DrawSubItem);
+            this.lstResults.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.lstResults_ColumnWidthChanging);
             // 
             // colicon
             // 

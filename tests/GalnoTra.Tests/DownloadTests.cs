@@ -31,11 +31,11 @@ namespace GalnoTra.Tests
             return null;
         }
 
-        private static XmlElement Element(ListView list, string name)
+        private static ListViewItem Item(ListView list, string name)
         {
             foreach (ListViewItem item in list.Items)
                 if (item.SubItems[1].Text == name)
-                    return (XmlElement)item.Tag;
+                    return item;
             return null;
         }
 
@@ -105,14 +105,18 @@ namespace GalnoTra.Tests
                     ScrMyDownloads screen = TestEnv.OpenMyDownloads(out list);
                     ContextMenuStrip menu = (ContextMenuStrip)TestEnv.Get(screen, "MenuItem");
 
-                    menu.Tag = Element(list, "Item a");
+                    // A right-click on a name, first thing on the screen, opens the menu for that item.
+                    Rectangle name = Item(list, "Item b").SubItems[1].Bounds;
+                    TestEnv.Call(screen, "lstResults_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, name.X + 4, name.Y + 4, 0));
+                    menu.Items[2].PerformClick();
+                    menu.Close();
+                    Assert.True(Downloader.ActiveDownloaders.ContainsKey("b"));
+                    Assert.True(TestEnv.WaitFor(() => File.Exists(Path.Combine(Dir, "b.zip")) && File.ReadAllText(Path.Combine(Dir, "b.zip")) == "new b"));
+
+                    menu.Tag = Item(list, "Item a").Tag;
                     TestEnv.Call(screen, "deleteUpdateToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.False(File.Exists(Path.Combine(Dir, "a.zip")) || File.Exists(Path.Combine(Dir, "a.rsinfo")));
                     Assert.Null(Status(list, "Item a"));
-
-                    menu.Tag = Element(list, "Item b");
-                    TestEnv.Call(screen, "redownloadUpdateToolStripMenuItem_Click", null, EventArgs.Empty);
-                    Assert.True(TestEnv.WaitFor(() => File.Exists(Path.Combine(Dir, "b.zip")) && File.ReadAllText(Path.Combine(Dir, "b.zip")) == "new b"));
                 }
             });
         }
