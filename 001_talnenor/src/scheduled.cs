@@ -90,6 +90,12 @@ namespace talnenor
 
         static void ins_ScanInstanceComplete(object sender, EventArgs e)
         {
+            // The scan ends on its own thread; balloons and downloads belong on the UI thread.
+            if (Program.LastForm != null && Program.LastForm.InvokeRequired)
+            {
+                Program.LastForm.BeginInvoke(new EventHandler(ins_ScanInstanceComplete), sender, e);
+                return;
+            }
             string reportxml = ins.SerializeToXML();
 
             galnotra.GalnoTraServices rss = new talnenor.galnotra.GalnoTraServices();

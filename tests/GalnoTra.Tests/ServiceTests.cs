@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using talnenor;
 using Xunit;
@@ -30,11 +31,20 @@ namespace GalnoTra.Tests
                 "hardware|Sample Player|4.0|wrongengine|player4.exe|10" }, "player.exe", "new player"))
             {
                 RSSettings.Current.ServiceUrl = url + "services/rs/RSService.php";
-                TestEnv.Call(typeof(scheduled), "DoAutoScan");
-
-                string player = Path.Combine(RSSettings.Current.DownloadsDirectory, "player32.exe");
-                Assert.True(TestEnv.WaitFor(() => File.Exists(player)));
-                Assert.Equal("new player", File.ReadAllText(player));
+                // The main window stands on the UI thread, as after the start; the scan's handler
+                // and the downloads it starts run there, so none finishes while that thread sleeps.
+                TestEnv.OnUiThread(delegate
+                {
+                    Program.LastForm = new Main();
+                    Program.LastForm.Show();
+                    TestEnv.Call(typeof(scheduled), "DoAutoScan");
+                    Assert.True(TestEnv.WaitFor(() => Downloader.ActiveDownloaders.ContainsKey("player32")));
+                    Thread.Sleep(1000);
+                    string player = Path.Combine(RSSettings.Current.DownloadsDirectory, "player32.exe");
+                    Assert.False(File.Exists(player));
+                    Assert.True(TestEnv.WaitFor(() => File.Exists(player)));
+                    Assert.Equal("new player", File.ReadAllText(player));
+                });
             }
             List<string> ids = new List<string>();
             foreach (var info in RSInfoFiles.GetItems())
