@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
-using System.Xml;
 using talnenor;
 using Xunit;
 
@@ -25,10 +24,8 @@ namespace GalnoTra.Tests
 
         private static string Status(ListView list, string name)
         {
-            foreach (ListViewItem item in list.Items)
-                if (item.SubItems[1].Text == name)
-                    return item.SubItems[2].Text;
-            return null;
+            ListViewItem item = Item(list, name);
+            return item == null ? null : item.SubItems[2].Text;
         }
 
         private static ListViewItem Item(ListView list, string name)
@@ -63,13 +60,8 @@ namespace GalnoTra.Tests
                 // Marked executable, as Windows' shell would run an .exe.
                 string installer = Path.Combine(Dir, "player32.exe");
                 Process.Start("chmod", "+x " + installer).WaitForExit();
-                foreach (ListViewItem item in list.Items)
-                    if (item.SubItems[1].Text == "Sample Player")
-                    {
-                        Rectangle status = item.SubItems[2].Bounds;
-                        TestEnv.Call(screen, "lstResults_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, status.X + 4, status.Y + 4, 0));
-                        break;
-                    }
+                Rectangle status = Item(list, "Sample Player").SubItems[2].Bounds;
+                TestEnv.Call(screen, "lstResults_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, status.X + 4, status.Y + 4, 0));
                 Assert.True(TestEnv.WaitFor(() => File.Exists(installer + ".ran")));
                 Assert.Null(Status(list, "Sample Player"));
                 Assert.True(File.Exists(Path.Combine(Dir, "archive", "player32.rsinfo")));
