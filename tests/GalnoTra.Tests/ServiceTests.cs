@@ -31,19 +31,24 @@ namespace GalnoTra.Tests
                 "hardware|Sample Player|4.0|wrongengine|player4.exe|10" }, "player.exe", "new player"))
             {
                 RSSettings.Current.ServiceUrl = url + "services/rs/RSService.php";
-                // The main window stands on the UI thread, as after the start; the scan's handler
-                // and the downloads it starts run there, so none finishes while that thread sleeps.
+                // The tray icon and the main window stand on the UI thread, as after the start; the
+                // scan's handler and the downloads it starts run there, so none starts while that
+                // thread sleeps.
                 TestEnv.OnUiThread(delegate
                 {
+                    Program.CreateNotifyIcon();
                     Program.LastForm = new Main();
                     Program.LastForm.Show();
                     TestEnv.Call(typeof(scheduled), "DoAutoScan");
-                    Assert.True(TestEnv.WaitFor(() => Downloader.ActiveDownloaders.ContainsKey("player32")));
+                    RSEngine.ScanInstance scan = (RSEngine.ScanInstance)TestEnv.Get(typeof(scheduled), "ins");
+                    while (scan.ScanStatus != RSEngine.ScanStatus.Done)
+                        Thread.Sleep(20);
                     Thread.Sleep(1000);
                     string player = Path.Combine(RSSettings.Current.DownloadsDirectory, "player32.exe");
-                    Assert.False(File.Exists(player));
+                    Assert.False(Downloader.ActiveDownloaders.ContainsKey("player32") || File.Exists(player));
                     Assert.True(TestEnv.WaitFor(() => File.Exists(player)));
                     Assert.Equal("new player", File.ReadAllText(player));
+                    Program.ni.Dispose();
                 });
             }
             List<string> ids = new List<string>();
