@@ -91,7 +91,10 @@ namespace RSEngine
             get
             {
                 // Whole percentage of reported items, truncated; e.g. 7 of 30 items gives 23. It
-                // depends on TotalNumberOfItems having been counted by GetNumberOfItems or Start.
+                // depends on TotalNumberOfItems having been counted by GetNumberOfItems or Start, and
+                // is 0 until then.
+                if (m_TotalNumberOfItems == 0)
+                    return 0;
                 return (int)((float)m_ScanProgress / (float)m_TotalNumberOfItems * 100.0f);
             }
         }
@@ -113,7 +116,10 @@ namespace RSEngine
             bool b64 = false;
 
             if (regWOW64 != null)
+            {
                 b64 = true;
+                regWOW64.Close();
+            }
 
             OperatingSystem os = System.Environment.OSVersion;
 
@@ -161,12 +167,15 @@ namespace RSEngine
         public void RegisterEngine(IScanEngine engine)
         {
             // Engines are keyed by Name, so registering another with the same name replaces the
-            // earlier one in the dictionary.
+            // earlier one in the dictionary and stops counting its items.
             if (m_ScanStatus != ScanStatus.Setup)
                 throw new ApplicationException("RegisterEngine can only be called during the instance setup phase");
 
             if (m_engines.ContainsKey(engine.Name))
+            {
+                m_engines[engine.Name].ScanEngineGotItem -= new ScanEngineGotItemDelegate(engine_ScanEngineGotItem);
                 m_engines.Remove(engine.Name);
+            }
 
             m_engines.Add(engine.Name, engine);
 
@@ -284,13 +293,14 @@ namespace RSEngine
             if (m_ScanStatus == ScanStatus.Setup)
                 return;
 
-            // Asks the running engine to stop and waits up to two seconds for ScanFunc to clear
-            // m_CurrentlyScanning; if it does, ScanFunc sees m_CancelThread and sets Cancelled
-            // itself, otherwise the thread is aborted here.
+            // Sets m_CancelThread, asks the running engine to stop and waits up to two seconds for
+            // ScanFunc to clear m_CurrentlyScanning; if it does, ScanFunc sees m_CancelThread and
+            // sets Cancelled itself, otherwise the thread is aborted here.
             if (m_ScanStatus == ScanStatus.Scanning)
             {
                 if (m_CurrentlyScanning != null)
                 {
+                    m_CancelThread = true;
                     m_CurrentlyScanning.Cancel();
 
                     DateTime start = DateTime.Now.AddSeconds(2);

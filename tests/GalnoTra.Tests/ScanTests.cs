@@ -67,6 +67,32 @@ namespace GalnoTra.Tests
             Assert.Equal(new[] { "A 1", "B 1", "C 1" }, Items(doc, "software"));
         }
 
+        [Fact]
+        public void CancelDuringAnEngineStoresNoPartResultAndScansNoLaterEngine()
+        {
+            for (int i = 0; i < 3; i++)
+                TestEnv.AddKey(TestEnv.DriverClass + @"{4d36e972-e325-11ce-bfc1-08002be10318}\000" + i, "DriverDesc", "NIC " + i, "DriverVersion", "1");
+            TestEnv.AddKey(TestEnv.Uninstall + "Player", "DisplayName", "Sample Player", "DisplayVersion", "3.0");
+            ScanInstance ins = Engine.GetStandardInstance();
+            int items = 0;
+            ManualResetEvent first = new ManualResetEvent(false), ended = new ManualResetEvent(false);
+            List<ScanEngineCompleteEventArgs> completed = new List<ScanEngineCompleteEventArgs>();
+            // The hardware engine goes first; the instance is cancelled while it is on its first driver.
+            ins.GotItem += delegate { if (++items == 1) { first.Set(); Thread.Sleep(500); } };
+            ins.ScanEngineComplete += delegate(object source, ScanEngineCompleteEventArgs e) { completed.Add(e); if (e.Cancelled) ended.Set(); };
+            ins.ScanInstanceComplete += delegate { ended.Set(); };
+            Assert.True(ins.Start());
+            Assert.True(first.WaitOne(20000));
+            ins.Cancel();
+            Assert.True(ended.WaitOne(20000));
+
+            Assert.Equal(1, items);
+            Assert.Single(completed);
+            Assert.IsType<HardwareScanEngine>(completed[0].Engine);
+            Assert.Null(completed[0].Result);
+            Assert.True(TestEnv.WaitFor(() => ins.ScanStatus == ScanStatus.Cancelled));
+        }
+
         private static string[] Items(XmlDocument doc, string engine)
         {
             List<string> items = new List<string>();
