@@ -35,7 +35,7 @@ namespace talnenor
                 return GetDownloadsDirectory() + @"\" + id + Path.GetExtension(HttpUtility.UrlDecode(link));
             }
             catch {
-                return "x";
+                return GetDownloadsDirectory() + @"\" + id;
             }
         }
         public static string GetRSInfoFile(string id, string link)

@@ -143,7 +143,7 @@ namespace talnenor
                 text = Downloader.ActiveDownloaders.Count.ToString() + " active downloads will be stopped.\r\n\r\n";
             // The prompt is skipped when _exitApplication or ForceQuit is set, so those paths shut
             // down without asking.
-            if (BaseForm._exitApplication||ForceQuit||MessageBox.Show("This will completly shutdown GalnoTra. Any downloads in progress will be stopped and any auto-scan sessions scheduled will not take place. \r\nAre you sure you want to shutdown GalnoTra?", "Shutdown GalnoTra", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
+            if (BaseForm._exitApplication||ForceQuit||MessageBox.Show(text + "This will completly shutdown GalnoTra. Any downloads in progress will be stopped and any auto-scan sessions scheduled will not take place. \r\nAre you sure you want to shutdown GalnoTra?", "Shutdown GalnoTra", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
                 ni.Dispose();
                 // The flag is set before Abort so the auto-scan thread sees that the ending is

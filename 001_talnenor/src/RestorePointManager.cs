@@ -45,14 +45,14 @@ namespace talnenor
         [StructLayout(LayoutKind.Sequential, Pack = 4, CharSet = CharSet.Ansi)]
         internal struct SMGRSTATUS
         {
-            internal UInt64 llSequenceNumber;
             internal uint nStatus;
+            internal UInt64 llSequenceNumber;
         }
         [System.Runtime.InteropServices.DllImport("srclient.dll")]
         static extern bool SRSetRestorePoint(ref RESTOREPOINTINFO pInfo, ref SMGRSTATUS pStatus);
 
         [System.Runtime.InteropServices.DllImport("srclient.dll")]
-        static extern bool SRRemoveRestorePoint(Int64 nStatus);
+        static extern bool SRRemoveRestorePoint(UInt32 nStatus);
         
         static public void DoRestorePoint()
         {
@@ -105,7 +105,7 @@ namespace talnenor
             bStatus = SRSetRestorePoint(ref resPointInfo, ref smgrStatus);
             if (!bStatus)
             {
-                SRRemoveRestorePoint((Int64)smgrStatus.llSequenceNumber);
+                SRRemoveRestorePoint((UInt32)smgrStatus.llSequenceNumber);
                 return false;
             }
             return true;

@@ -94,8 +94,8 @@ namespace talnenor
             // default text drawing.
             if (e.ColumnIndex == 3)
             {
-                Font font = new Font(lstResults.Font, FontStyle.Underline);
-                e.Graphics.DrawString(e.SubItem.Text, font, Brushes.Blue, e.Bounds);
+                using (Font font = new Font(lstResults.Font, FontStyle.Underline))
+                    e.Graphics.DrawString(e.SubItem.Text, font, Brushes.Blue, e.Bounds);
             }
             else
                 e.DrawText();
@@ -279,7 +279,7 @@ namespace talnenor
                 if (File.Exists(Downloader.GetDLDFile(el.Attributes["id"].Value, el.Attributes["link"].Value)))
                     File.Delete(Downloader.GetDLDFile(el.Attributes["id"].Value, el.Attributes["link"].Value));
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message, "Delete update", MessageBoxButtons.OK, MessageBoxIcon.Error); }
             FillList();
         }
 
@@ -307,7 +307,7 @@ namespace talnenor
                             File.Delete(Downloader.GetRSInfoFileFromArchive(el.Attributes["id"].Value, el.Attributes["link"].Value));
                         File.Delete(Downloader.GetDLDFile(el.Attributes["id"].Value, el.Attributes["link"].Value));
                     }
-                    catch { }
+                    catch (Exception ex) { MessageBox.Show(ex.Message, "Delete all downloads", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
                 // The list is rebuilt first, and then RSInfoFiles.DeleteOrphans is called.
                 FillList();
@@ -322,11 +322,10 @@ namespace talnenor
                 // Each active download is cancelled with CancelDownload(false).
                 foreach (Downloader d in Downloader.ActiveDownloaders.Values)
                     d.CancelDownload(false);
+                // The registry of active downloaders is then emptied and the list rebuilt.
+                Downloader.ActiveDownloaders.Clear();
+                FillList();
             }
-            // The registry of active downloaders is emptied and the list rebuilt even when the
-            // dialog is answered Cancel.
-            Downloader.ActiveDownloaders.Clear();
-            FillList();
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -3,7 +3,8 @@
  * off Windows. Built as libsrclient.so, which Mono loads for DllImport("srclient.dll").
  * A completed restore point is a line "sequence<TAB>type<TAB>description" appended to the list
  * file named by the environment variable SRCLIENT_RESTORE_LIST; without it, System Restore counts
- * as turned off. Structures are laid out as RestorePointManager.cs declares them.
+ * as turned off. Structures are laid out as System Restore's own: the status comes before the
+ * sequence number.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -28,8 +29,8 @@ typedef struct {
 
 #pragma pack(push, 4)
 typedef struct {
-    uint64_t llSequenceNumber;
     uint32_t nStatus;
+    uint64_t llSequenceNumber;
 } SMGRSTATUS;
 #pragma pack(pop)
 
@@ -92,7 +93,7 @@ int SRSetRestorePoint(RESTOREPOINTINFO *info, SMGRSTATUS *status)
     return 1;
 }
 
-int SRRemoveRestorePoint(int64_t sequence)
+int SRRemoveRestorePoint(uint32_t sequence)
 {
     int index = find_started((uint64_t)sequence);
     if (index < 0)

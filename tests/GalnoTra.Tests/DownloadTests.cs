@@ -126,11 +126,13 @@ namespace GalnoTra.Tests
                 ListView list;
                 ScrMyDownloads screen = TestEnv.OpenMyDownloads(out list);
 
-                List<string> asked = TestEnv.AnswerMessageBoxes(DialogResult.Cancel, DialogResult.OK);
+                List<string> asked = TestEnv.AnswerMessageBoxes(DialogResult.Cancel, DialogResult.OK, DialogResult.OK);
+                TestEnv.Call(screen, "btnCancelAll_Click", null, EventArgs.Empty);
+                Assert.True(Downloader.ActiveDownloaders.ContainsKey("q"));
                 TestEnv.Call(screen, "btnCancelAll_Click", null, EventArgs.Empty);
                 Assert.Empty(Downloader.ActiveDownloaders);
                 TestEnv.Call(screen, "btnDeleteAll_Click", null, EventArgs.Empty);
-                Assert.Equal(2, asked.Count);
+                Assert.Equal(3, asked.Count);
                 Assert.Equal(new[] { "archive", Path.Combine(Dir, "c.zip") }, Names(Dir));
                 Assert.Empty(list.Items);
             });
