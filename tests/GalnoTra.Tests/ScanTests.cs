@@ -90,7 +90,7 @@ namespace GalnoTra.Tests
             Assert.Single(completed);
             Assert.IsType<HardwareScanEngine>(completed[0].Engine);
             Assert.Null(completed[0].Result);
-            Assert.True(TestEnv.WaitFor(() => ins.ScanStatus == ScanStatus.Cancelled));
+            Assert.True(TestEnv.Poll(() => ins.ScanStatus == ScanStatus.Cancelled));
         }
 
         private static string[] Items(XmlDocument doc, string engine)

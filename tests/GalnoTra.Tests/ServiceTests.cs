@@ -41,8 +41,7 @@ namespace GalnoTra.Tests
                     Program.LastForm.Show();
                     TestEnv.Call(typeof(scheduled), "DoAutoScan");
                     RSEngine.ScanInstance scan = (RSEngine.ScanInstance)TestEnv.Get(typeof(scheduled), "ins");
-                    while (scan.ScanStatus != RSEngine.ScanStatus.Done)
-                        Thread.Sleep(20);
+                    Assert.True(TestEnv.Poll(() => scan.ScanStatus == RSEngine.ScanStatus.Done));
                     Thread.Sleep(1000);
                     string player = Path.Combine(RSSettings.Current.DownloadsDirectory, "player32.exe");
                     Assert.False(Downloader.ActiveDownloaders.ContainsKey("player32") || File.Exists(player));

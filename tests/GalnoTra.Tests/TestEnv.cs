@@ -156,6 +156,16 @@ namespace GalnoTra.Tests
         }
 
         /// <summary>
+        /// Waits without pumping window messages until condition holds; false after 20 s.
+        /// </summary>
+        public static bool Poll(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+                Thread.Sleep(20);
+            return condition();
+        }
+
+        /// <summary>
         /// Runs body on the one thread that runs this process's windows, as a program's UI thread
         /// does, closes the windows it left open, and rethrows what it threw. Mono posts the
         /// window code's asynchronous completions to the first thread that made a window, so every

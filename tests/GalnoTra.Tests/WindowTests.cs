@@ -16,13 +16,6 @@ namespace GalnoTra.Tests
             TestEnv.ResetSettings();
         }
 
-        private static bool Poll(Func<bool> condition)
-        {
-            for (int i = 0; i < 1000 && !condition(); i++)
-                Thread.Sleep(20);
-            return condition();
-        }
-
         [Fact]
         public void ProgramStartsToMainKeepsToTheTrayAndEndsWhenAgreed()
         {
@@ -39,7 +32,7 @@ namespace GalnoTra.Tests
                     try { TestEnv.Call(typeof(Program), "Main"); }
                     catch (Exception e) { failure = e; }
                 }, ended);
-                Assert.True(Poll(() => Program.LastForm != null && Program.LastForm.Visible));
+                Assert.True(TestEnv.Poll(() => Program.LastForm != null && Program.LastForm.Visible));
                 Form main = Program.LastForm;
                 Assert.True(scheduled.AutoScanThread.IsAlive);
 
@@ -71,7 +64,7 @@ namespace GalnoTra.Tests
                 Assert.Equal(2, asked.Count);
                 Assert.StartsWith("Shutdown GalnoTra: This will completly shutdown GalnoTra.", asked[1]);
                 Assert.True(main.IsDisposed);
-                Assert.True(Poll(() => !scheduled.AutoScanThread.IsAlive));
+                Assert.True(TestEnv.Poll(() => !scheduled.AutoScanThread.IsAlive));
             }
         }
 
