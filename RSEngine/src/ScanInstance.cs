@@ -95,7 +95,7 @@ namespace RSEngine
                 // is 0 until then.
                 if (m_TotalNumberOfItems == 0)
                     return 0;
-                return (int)((float)m_ScanProgress / (float)m_TotalNumberOfItems * 100.0f);
+                return (int)((float)m_ScanProgress / m_TotalNumberOfItems * 100.0f);
             }
         }
 
@@ -189,9 +189,9 @@ namespace RSEngine
             // Progress is raised only when the whole percentage changes, e.g. with 200 items only
             // on every second item; it is clamped to 100 because engines may report more items
             // than Count returned.
-            int old_progress = (int)((float)m_ScanProgress / (float)m_TotalNumberOfItems * 100.0f);
+            int old_progress = (int)((float)m_ScanProgress / m_TotalNumberOfItems * 100.0f);
             m_ScanProgress += 1;
-            int new_progress = (int)((float)m_ScanProgress / (float)m_TotalNumberOfItems * 100.0f);
+            int new_progress = (int)((float)m_ScanProgress / m_TotalNumberOfItems * 100.0f);
 
             if (new_progress > 100)
                 new_progress = 100;
@@ -346,8 +346,6 @@ namespace RSEngine
 
         private void ScanFunc()
         {
-            DateTime exitStartTime = DateTime.Now.AddSeconds(4);
-
             // Status becomes Scanning here on the worker thread, so just after Start returns it
             // may still read Setup.
             m_CancelThread = false;            
@@ -382,7 +380,7 @@ namespace RSEngine
                 if (ScanProgressUpdated != null)
                 {
                     ScanProgressEventArgs args = new ScanProgressEventArgs();
-                    args.progress = (int)((float)m_ScanProgress / (float)m_TotalNumberOfItems * 100.0f);
+                    args.progress = (int)((float)m_ScanProgress / m_TotalNumberOfItems * 100.0f);
                     ScanProgressUpdated(this, args);
                 }
 

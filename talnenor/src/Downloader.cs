@@ -169,17 +169,13 @@ namespace talnenor
 
         public void CreateRSInfoFileInArchive()
         {
-            string filename = GetDownloadsDirectory () + @"\archive\" + this.filename + @".rsinfo";
-
-            CreateRSInfoFile(filename);
+            CreateRSInfoFile(GetDownloadsDirectory() + @"\archive\" + filename + @".rsinfo");
             DeleteNormalRSInfoFile();
         }
 
         public void CreateRSInfoFileInHidden()
         {
-            string filename = GetDownloadsDirectory() + @"\hidden\" + this.filename + @".rsinfo";
-
-            CreateRSInfoFile(filename);
+            CreateRSInfoFile(GetDownloadsDirectory() + @"\hidden\" + filename + @".rsinfo");
             DeleteNormalRSInfoFile();
         }
 
@@ -266,7 +262,7 @@ namespace talnenor
                     }
                     catch (Exception e)
                     {
-                        Errors[m_id] = e.Message.ToString();
+                        Errors[m_id] = e.Message;
                     }
                 }
             }
@@ -294,8 +290,6 @@ namespace talnenor
         void m_client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             if (e.Cancelled) return;
-
-            string destdir = GetDownloadsDirectory ();
 
             if (e.Error == null)
             {

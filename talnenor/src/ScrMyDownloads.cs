@@ -40,13 +40,11 @@ namespace talnenor
         private void showmenu(Point p, ListViewHitTestInfo t)
         {
             XmlElement el = t.Item.Tag as XmlElement;
-            // Install is MenuItem.Items[1] by the order items are added in InitializeComponent. It
-            // is enabled only when the local file for this id and link already exists. Reordering
-            // the menu items breaks this index.
+            // Install is enabled only when the local file for this id and link already exists.
             if (!Downloader.CheckFileExists(el.Attributes["id"].Value, el.Attributes["link"].Value))
-                MenuItem.Items[1].Enabled = false;
+                installToolStripMenuItem.Enabled = false;
             else
-                MenuItem.Items[1].Enabled = true;
+                installToolStripMenuItem.Enabled = true;
             MenuItem.Show(lstResults.PointToScreen(p), ToolStripDropDownDirection.BelowRight);
         }
         
