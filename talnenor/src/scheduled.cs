@@ -101,12 +101,12 @@ namespace talnenor
             galnotra.GalnoTraServices rss = new talnenor.galnotra.GalnoTraServices();
             rss.Url = RSSettings.Current.ServiceUrl;
 
-            string cc = rss.GetRecommended(reportxml, "internal", "YOUR_PASSWORD");
+            string recommendedXml = rss.GetRecommended(reportxml, "internal", "YOUR_PASSWORD");
 
             // update recs for download screen
 
             XmlDocument xd = new XmlDocument();
-            xd.LoadXml(cc);
+            xd.LoadXml(recommendedXml);
 
             XmlNode hw = xd.ChildNodes[1].ChildNodes[0].ChildNodes[0];
             XmlNode sw = xd.ChildNodes[1].ChildNodes[1].ChildNodes[0];
