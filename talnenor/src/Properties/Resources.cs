@@ -12,16 +12,8 @@ namespace talnenor.Properties {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     internal class Resources {
         
-        /// <summary>
-        /// Set once by the ResourceManager getter and never reset, so it lives for the life of the
-        /// AppDomain.
-        /// </summary>
         private static global::System.Resources.ResourceManager resourceMan;
         
-        /// <summary>
-        /// Null until Culture is assigned. Every lookup passes this value, and a null culture makes
-        /// ResourceManager use the calling thread's CurrentUICulture.
-        /// </summary>
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
@@ -34,20 +26,10 @@ namespace talnenor.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
-                // The manager is created lazily on first use and then reused by every property
-                // below. There is no lock, so two threads reaching this check together may each
-                // build a manager. The last assignment wins, and both instances read the same
-                // assembly, so either one returns the same data.
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    // The name must equal the embedded resource name, which is the default
-                    // namespace plus "Properties.Resources". If the namespace or the .resx file is
-                    // renamed without updating this string, the first lookup throws
-                    // MissingManifestResourceException rather than returning null.
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("talnenor.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
-                // Always non-null from here on, because the branch above assigns it before
-                // returning.
                 return resourceMan;
             }
         }
@@ -59,14 +41,9 @@ namespace talnenor.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
             get {
-                // Returns null when no override has been set. Null means "follow the thread's UI
-                // culture", not "invariant culture".
                 return resourceCulture;
             }
             set {
-                // Assigning null restores the default of following the current thread's
-                // CurrentUICulture. A non-null value applies to every later lookup on every
-                // thread, because the field is static.
                 resourceCulture = value;
             }
         }
@@ -76,13 +53,7 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap bg_help {
             get {
-                // GetObject falls back through parent cultures to the neutral resources. It
-                // returns null when no culture has the key, and the cast then passes that null
-                // through. A missing image shows up later as a null Bitmap, not as an exception
-                // here.
                 object obj = ResourceManager.GetObject("bg_help", resourceCulture);
-                // If the entry under this key is not a Bitmap, for example after replacing it in
-                // the .resx with an icon, this cast throws InvalidCastException.
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -92,8 +63,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap bg_loading {
             get {
-                // bg_loading and bg_loading1 are separate keys; the numeric suffix is part of the
-                // resource name and does not select a variant by culture or size.
                 object obj = ResourceManager.GetObject("bg_loading", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -144,8 +113,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap bg_topPanel_free {
             get {
-                // The free, paid and premium top panels are three independent keys. A caller
-                // choosing among them gets null for any key the resources file lacks.
                 object obj = ResourceManager.GetObject("bg_topPanel_free", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -226,8 +193,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap but_download_hover1 {
             get {
-                // Distinct from but_download_hover; each key is looked up only by its exact
-                // literal.
                 object obj = ResourceManager.GetObject("but_download_hover1", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -308,8 +273,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap but_mypacks1 {
             get {
-                // but_mypacks1 to but_mypacks3 are independent resources. Their numbers are part
-                // of the names, not an index that can be computed.
                 object obj = ResourceManager.GetObject("but_mypacks1", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -520,9 +483,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static string help_results_guest {
             get {
-                // GetString returns null when the key is absent in every culture. It throws
-                // InvalidOperationException when the entry exists but is not a string, so callers
-                // should allow for a null help text.
                 return ResourceManager.GetString("help_results_guest", resourceCulture);
             }
         }
@@ -532,8 +492,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static string help_results_premium {
             get {
-                // Follows the same rules as help_results_guest: null if the key is missing, and an
-                // exception if the entry is not a string.
                 return ResourceManager.GetString("help_results_premium", resourceCulture);
             }
         }
@@ -563,10 +521,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap icon_RS1_16x16 {
             get {
-                // The key here contains a hyphen, while the property name uses an underscore,
-                // because hyphens are not allowed in C# identifiers. Renaming the property does
-                // not change the key. Renaming the resource must update this literal, or the
-                // getter returns null.
                 object obj = ResourceManager.GetObject("icon-RS1_16x16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -577,8 +531,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap icon_RS1_16x161 {
             get {
-                // The key keeps the hyphen of the resource name. The trailing "1" is part of that
-                // name and is distinct from icon-RS1_16x16.
                 object obj = ResourceManager.GetObject("icon-RS1_16x161", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -589,12 +541,7 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Icon icon_RS1_32x32 {
             get {
-                // This key uses an underscore, unlike the two 16x16 entries above, so the keys do
-                // not follow one pattern. Copy the exact resource name rather than deriving it
-                // from the property name.
                 object obj = ResourceManager.GetObject("icon_RS1_32x32", resourceCulture);
-                // Cast to Icon rather than Bitmap, so this entry must stay an icon resource in the
-                // .resx or the cast throws.
                 return ((System.Drawing.Icon)(obj));
             }
         }
@@ -605,8 +552,6 @@ namespace talnenor.Properties {
         internal static System.Drawing.Icon icon_small {
             get {
                 object obj = ResourceManager.GetObject("icon_small", resourceCulture);
-                // Must remain an Icon resource; storing a plain image under this key makes the
-                // cast throw InvalidCastException.
                 return ((System.Drawing.Icon)(obj));
             }
         }
@@ -617,7 +562,6 @@ namespace talnenor.Properties {
         internal static System.Drawing.Icon Icon1 {
             get {
                 object obj = ResourceManager.GetObject("Icon1", resourceCulture);
-                // Must remain an Icon resource for the same reason as icon_small.
                 return ((System.Drawing.Icon)(obj));
             }
         }
@@ -647,8 +591,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap packzoola_logo {
             get {
-                // The key has a hyphen, while the property uses an underscore. Lookup is by this
-                // literal, so the two names must be changed independently.
                 object obj = ResourceManager.GetObject("packzoola-logo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -679,8 +621,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap galnotra_logo {
             get {
-                // This key is lower case, while the next two are upper case. ResourceManager
-                // matches keys case-sensitively by default, so these are three separate resources.
                 object obj = ResourceManager.GetObject("galnotra_logo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -691,8 +631,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap GALNOTRA_LOGO1 {
             get {
-                // Separate from galnotra_logo because the key differs in case and suffix. This
-                // lookup does not fall back to the other entry.
                 object obj = ResourceManager.GetObject("GALNOTRA_LOGO1", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -733,8 +671,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static string ScanningString {
             get {
-                // Returns null if the key is missing in every culture. The text follows the same
-                // culture rules as the images, so changing Culture changes this string too.
                 return ResourceManager.GetString("ScanningString", resourceCulture);
             }
         }
@@ -754,8 +690,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap status_scan_ok {
             get {
-                // The three status images are separate keys, so each one must exist in the
-                // resources for its getter to return a non-null Bitmap.
                 object obj = ResourceManager.GetObject("status_scan_ok", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -816,9 +750,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap wireframe13_b_06_copy {
             get {
-                // The key contains a hyphen and a space, which the property name turns into
-                // underscores. Any rename of the resource must be mirrored in this literal
-                // exactly, including the space.
                 object obj = ResourceManager.GetObject("wireframe13-b_06 copy", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
@@ -829,8 +760,6 @@ namespace talnenor.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap wireframe16_d {
             get {
-                // The key contains a hyphen that the property name cannot carry, so the literal
-                // and the property name differ.
                 object obj = ResourceManager.GetObject("wireframe16-d", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
