@@ -174,7 +174,6 @@ namespace talnenor
                 else
                 {
                     Downloader d = null;
-                    // TryGetValue leaves d null when no downloader is registered for this id.
                     Downloader.ActiveDownloaders.TryGetValue(id, out d);
                     if (d == null)
                     {
@@ -307,7 +306,6 @@ namespace talnenor
                     }
                     catch (Exception ex) { MessageBox.Show(ex.Message, "Delete all downloads", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
-                // The list is rebuilt first, and then RSInfoFiles.DeleteOrphans is called.
                 FillList();
                 RSInfoFiles.DeleteOrphans();
             }
@@ -317,10 +315,8 @@ namespace talnenor
         {
             if (MessageBox.Show("This will cancel all ongoing downloads, are you sure?", "Cancel all downloads", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
-                // Each active download is cancelled with CancelDownload(false).
                 foreach (Downloader d in Downloader.ActiveDownloaders.Values)
                     d.CancelDownload(false);
-                // The registry of active downloaders is then emptied and the list rebuilt.
                 Downloader.ActiveDownloaders.Clear();
                 FillList();
             }
